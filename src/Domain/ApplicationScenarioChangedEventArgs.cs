@@ -1,0 +1,25 @@
+using System;
+
+namespace CameraLensCalculator.Domain
+{
+	/// <summary>
+	/// Carries the name of the newly chosen calculation mode to event handlers.
+	/// </summary>
+	public class ApplicationScenarioChangedEventArgs : EventArgs
+	{
+		private string scenarioName;
+
+		public ApplicationScenarioChangedEventArgs(string name)
+		{
+			this.scenarioName = name;
+		}
+
+		public string ScenarioName
+		{
+			get
+			{
+				return this.scenarioName;
+			}
+		}
+	}
+}
