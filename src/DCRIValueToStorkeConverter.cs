@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Data;
 using System.Globalization;
-using CameraLensCalculator.Domain.CameraCalculator;
+using static CameraLensCalculator.Domain.CameraCalculator;
 
 namespace CameraLensCalculator
 {

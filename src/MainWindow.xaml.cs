@@ -85,6 +85,7 @@ namespace CameraLensCalculator
 
         public MainWindow()
         {
+            InitializeComponent();
             this.SizeChanged += new SizeChangedEventHandler(MainWindow_SizeChanged);
         }
 
@@ -139,6 +140,7 @@ namespace CameraLensCalculator
             imgTVSecondMan.ManObjectTVEllipse.Fill = new SolidColorBrush(Color.FromArgb(255, 220, 166, 31));
 
             calculator.PropertyChanged += new PropertyChangedEventHandler(calculator_PropertyChanged);
+            calculator.ApplicationScenarioChanged += calculator_ApplicationScenarioChanged;
 
         }
 
@@ -164,11 +166,20 @@ namespace CameraLensCalculator
 
             if (e.PropertyName == "SelectedCamera")
             {
+                calculator.CurrentCameraModelImage = GetCameraModelImage(calculator.SelectedCamera.ImageFile);
                 if (chkOneXOneMV != null && chkOneXOneMV.IsChecked != null && chkOneXOneMV.IsChecked == true)
                 {
                     SetMonitorViewOneByOneScale();
                 }
             }
+        }
+
+        /// <summary>
+        /// A new scenario shows its picture, which LoadScenarios loaded.
+        /// </summary>
+        void calculator_ApplicationScenarioChanged(object sender, ApplicationScenarioChangedEventArgs e)
+        {
+            calculator.CurrentScenarioImage = GetScenarioImage(e.ScenarioName);
         }
 
         private void SetMonitorViewOneByOneScale()
@@ -297,13 +308,11 @@ namespace CameraLensCalculator
                 if (calculator.ClippingRect.Rect.Height > imgFieldOfView.Height)
                     pixleHeight = (int)imgFieldOfView.Height;
 
-                // PixelWidth / 300 is integer division done before the multiply, so the scale
-                // factor truncates. A 1200-pixel bitmap gives 4 × 150 = 600, but a 1000-pixel one
-                // gives 3 rather than 3.33. A bitmap narrower than 300 pixels gives a zero width,
-                // the CroppedBitmap constructor throws, and the catch leaves the previous Source
-                // in place.
-                int width = calculator.CurrentScenarioImage.PixelWidth / 300 * pixleWidth;
-                int height = calculator.CurrentScenarioImage.PixelHeight / 200 * pixleHeight;
+                // The multiply comes before the divide here too, so the scale does not truncate:
+                // a 1000-pixel bitmap gives 150 × 1000 / 300 = 500, and a bitmap narrower than 300
+                // pixels still gives a width.
+                int width = pixleWidth * calculator.CurrentScenarioImage.PixelWidth / 300;
+                int height = pixleHeight * calculator.CurrentScenarioImage.PixelHeight / 200;
 
                 CroppedBitmap newCroppedBitmap = new CroppedBitmap(calculator.CurrentScenarioImage,
                                                     new Int32Rect(pixleLeft, pixleTop, width, height));

@@ -26,8 +26,33 @@ namespace CameraLensCalculator.Domain
 
         public Sensor()
         { 
-            
+            // Optical format label to diagonal in mm.
+            CCDSizeToDiagonal.Add("4/3", 21.6);
+            CCDSizeToDiagonal.Add("1", 16);
+            CCDSizeToDiagonal.Add("2/3", 11);
+            CCDSizeToDiagonal.Add("1/2", 8);
+            CCDSizeToDiagonal.Add("1/2.5", 7.18);
+            CCDSizeToDiagonal.Add("1/2.7", 6.72);
+            CCDSizeToDiagonal.Add("1/3", 6);
+            CCDSizeToDiagonal.Add("1/4", 4.5);
+
+            // Rows PAL then NTSC, as VideoStandardToIndexConverter numbers them; columns width, height.
+            Resolutions.Add("480 TVLs", new int[,] { { 720, 576 }, { 720, 480 } });
+            Resolutions.Add("540 TVLs", new int[,] { { 752, 582 }, { 768, 494 } });
+            Resolutions.Add("720p", new int[,] { { 1280, 720 }, { 1280, 720 } });
+            Resolutions.Add("1080p", new int[,] { { 1920, 1080 }, { 1920, 1080 } });
         }       
+
+        /// <summary>
+        /// Sets the pixels of a resolution label in a format; any format but "PAL" takes the NTSC row,
+        /// as VideoStandardToIndexConverter does. An unknown label throws KeyNotFoundException.
+        /// </summary>
+        public void SetPixels(string resolution, string format)
+        {
+            int row = (format == "PAL") ? 0 : 1;
+            horizontalPixels = Resolutions[resolution][row, 0];
+            verticalPixels = Resolutions[resolution][row, 1];
+        }
 
         public string Model
         {
@@ -94,6 +119,8 @@ namespace CameraLensCalculator.Domain
 
             set {
                 sensorCCDSize = value;
+                // An unknown label throws KeyNotFoundException and keeps the previous diagonal.
+                diagonalSize = CCDSizeToDiagonal[value];
             }
         }
 

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace LensCalc.UserControls
+{
+    public partial class Man : UserControl
+    {
+        public Man()
+        {
+            InitializeComponent();
+        }
+    }
+}
