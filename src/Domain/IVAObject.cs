@@ -143,6 +143,18 @@ namespace CameraLensCalculator.Domain
             get { return Degrees(Math.Atan2(cameraHeight - interceptHeight, secondManDistance)); }
         }
 
+        // The lower and upper rays' angles below the horizontal, in degrees.
+
+        private double LowerRayAngle
+        {
+            get { return TiltDegrees + verticalAngleOfView / 2; }
+        }
+
+        private double UpperRayAngle
+        {
+            get { return TiltDegrees - verticalAngleOfView / 2; }
+        }
+
         public double VerticalAngleOfView
         {
             get { return Math.Round(verticalAngleOfView, 2); }
@@ -198,7 +210,7 @@ namespace CameraLensCalculator.Domain
         /// </summary>
         public string LowerRayGroundDistance
         {
-            get { return GroundDistanceText(TiltDegrees + verticalAngleOfView / 2, 0); }
+            get { return GroundDistanceText(LowerRayAngle, 0); }
         }
 
         /// <summary>
@@ -206,7 +218,7 @@ namespace CameraLensCalculator.Domain
         /// </summary>
         public string AfterSecondManDistance
         {
-            get { return GroundDistanceText(TiltDegrees - verticalAngleOfView / 2, secondManDistance); }
+            get { return GroundDistanceText(UpperRayAngle, secondManDistance); }
         }
 
         public double FirstManWidthOfView
@@ -246,14 +258,21 @@ namespace CameraLensCalculator.Domain
         }
 
         /// <summary>
-        /// The distance (metres, less from) at which a ray this many degrees below the horizontal
-        /// meets the ground, in the current units; empty when it points at or above the horizon.
+        /// The distance in metres at which a ray from the camera this many degrees below the
+        /// horizontal meets the ground; infinite when it points at or above the horizon.
+        /// </summary>
+        private double GroundDistance(double angleDown)
+        {
+            return angleDown <= 0 ? double.PositiveInfinity : cameraHeight / Math.Tan(Radians(angleDown));
+        }
+
+        /// <summary>
+        /// GroundDistance less from, in the current units; empty when the ray never meets the ground.
         /// </summary>
         private string GroundDistanceText(double angleDown, double from)
         {
-            if (angleDown <= 0)
-                return string.Empty;
-            return calculator.ToDistanceUnits(cameraHeight / Math.Tan(Radians(angleDown)) - from).ToString();
+            double distance = GroundDistance(angleDown);
+            return double.IsInfinity(distance) ? string.Empty : calculator.ToDistanceUnits(distance - from).ToString();
         }
 
         #endregion
@@ -365,12 +384,7 @@ namespace CameraLensCalculator.Domain
         /// </summary>
         public double LowerRayGroundX
         {
-            get
-            {
-                double angle = TiltDegrees + verticalAngleOfView / 2;
-                double distance = angle <= 0 ? MaxDistance : cameraHeight / Math.Tan(Radians(angle));
-                return PoleX + Math.Clamp(distance, 0, MaxDistance) * Scale;
-            }
+            get { return PoleX + Math.Clamp(GroundDistance(LowerRayAngle), 0, MaxDistance) * Scale; }
         }
 
         public double LowerRayGroundLabelLeft
@@ -383,7 +397,7 @@ namespace CameraLensCalculator.Domain
         /// </summary>
         public string FirstRayPoints
         {
-            get { return Points(PoleX, CameraY) + " " + RayEnd(TiltDegrees + verticalAngleOfView / 2) + " " + RayEnd(TiltDegrees - verticalAngleOfView / 2); }
+            get { return Points(PoleX, CameraY) + " " + RayEnd(LowerRayAngle) + " " + RayEnd(UpperRayAngle); }
         }
 
         /// <summary>
