@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Controls;
@@ -30,7 +31,7 @@ namespace CameraLensCalculator
             // Truncated to int; the example gives 30.
             int radius = (int)(endPointX - beginPointX);
 
-            return "M " + beginPointX.ToString() + "," + CenterLineTop.ToString() + " A " + radius.ToString() + "," + radius.ToString() + " 45 0 1 " + endPointX.ToString() + "," + CenterLineTop.ToString();
+            return String.Format(CultureInfo.InvariantCulture, "M {0},{1} A {2},{2} 45 0 1 {3},{1}", beginPointX, CenterLineTop, radius, endPointX);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using CameraLensCalculator.Domain;
 using Xunit;
@@ -138,6 +139,15 @@ namespace CameraLensCalculator.Tests
             calculator.SelectedLens = calculator.Lenses[0];
             Assert.Equal(320, calculator.ClippingArea.Width, 10);
             Assert.Equal(-10, calculator.ClippingArea.X, 10);
+
+            // Its rays meet the overview's line at 265.5; the angle arc's path data keeps a point
+            // for decimals where the culture writes a comma.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator = ",";
+            string arc = (string)new LinePointsToPathAngleArcConverter().Convert(calculator, typeof(object), null, CultureInfo.CurrentCulture);
+            CultureInfo.CurrentCulture = culture;
+            Assert.Matches(@"^M 420\.928\d*,405 A 25,25 45 0 1 446\.071\d*,405$", arc);
 
             // Entrance: 6 m wide at 8 m, its height unset: 4 m from the 600 x 400 picture.
             calculator.SelectedLens = calculator.Lenses.Single(l => l.Model == "Varifocal 5-50 mm");
