@@ -86,6 +86,9 @@ namespace CameraLensCalculator
         public MainWindow()
         {
             InitializeComponent();
+            // Bindings write and read numbers in the window's Language, en-US unless set, and
+            // calculateBtnClicked parses them in the current culture, so the window takes that one.
+            this.Language = XmlLanguage.GetLanguage(System.Globalization.CultureInfo.CurrentCulture.IetfLanguageTag);
             this.SizeChanged += new SizeChangedEventHandler(MainWindow_SizeChanged);
         }
 
@@ -649,8 +652,8 @@ namespace CameraLensCalculator
            Point currentPosition = e.GetPosition(canSideViewIVA);
            Vector dragDelta = DragObject_mouseOffset - currentPosition;
             if ((DragObject != null) && e.LeftButton == MouseButtonState.Pressed
-                && (Math.Abs(dragDelta.X) > SystemParameters.MinimumHorizontalDragDistance)
-                || Math.Abs(dragDelta.Y) > SystemParameters.MinimumVerticalDragDistance)
+                && (Math.Abs(dragDelta.X) > SystemParameters.MinimumHorizontalDragDistance
+                || Math.Abs(dragDelta.Y) > SystemParameters.MinimumVerticalDragDistance))
                 {
                     if (DragObject_IsDragging)
                     {
@@ -837,8 +840,8 @@ namespace CameraLensCalculator
             PrintDialog printDlg = new PrintDialog();
             StackPanel printPnl = new StackPanel();
             bool[] IncludeItems = new bool[4]; //Display order - FOV, SV, TV, CV.
-            // The current tab is recorded so PrintVisual can switch back. Any IVA view selects the
-            // IVA tab, so those canvases are the shown, laid-out ones when rendered.
+            // The current tab is recorded so it is switched back after printing or a cancel. Any IVA
+            // view selects the IVA tab, so those canvases are the shown, laid-out ones when rendered.
             tabSelectedIndex = tabCtrlContainer.SelectedIndex;
 
             if (chkIVAPrintSV.IsChecked == true || chkIVAPrintTV.IsChecked == true || chkIVAPrintCV.IsChecked == true)
@@ -861,8 +864,9 @@ namespace CameraLensCalculator
                     {
                         printDlg.PrintVisual(tabIVA, "Printing IVA"); //print whole tab
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Printing failed: " + ex.Message);
                     }
                 }
                 else if (chkIVAPrintSV.IsChecked != true && chkIVAPrintTV.IsChecked != true && chkIVAPrintCV.IsChecked != true && chkFOVPrint.IsChecked == true)
@@ -871,8 +875,9 @@ namespace CameraLensCalculator
                     {
                         printDlg.PrintVisual(GetFOVPrint(), "Printing FOV");
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Printing failed: " + ex.Message);
                     }
                 }
             #endregion
@@ -899,6 +904,7 @@ namespace CameraLensCalculator
                     printPnl.HorizontalAlignment = HorizontalAlignment.Center;
                     PrintVisual(printPnl, "Printing Custom view");
                 }
+                tabCtrlContainer.SelectedIndex = tabSelectedIndex;
             }
         }
 
@@ -978,9 +984,10 @@ namespace CameraLensCalculator
                 }
                 printPnl.Children.Clear();
 
-                // Slots 0 and 1 go on the first page and slots 2 and 3 on the second. Null slots
-                // are skipped, so unused print areas leave no gap.
-                for (int pageCount = 0; pageCount < printPnlContent.Count(); pageCount += 2) //one page content contain two elements
+                // Slots 0 and 1 go on the first page and slots 2 and 3 on the second. The areas
+                // fill the slots from 0, so no page starts at an empty slot, and a null slot
+                // leaves no gap.
+                for (int pageCount = 0; pageCount < printPnlContent.Count() && printPnlContent[pageCount] != null; pageCount += 2) //one page content contain two elements
                 {
                     //Create a new PageContent
                     PageContent pageContent = new PageContent();
