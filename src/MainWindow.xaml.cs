@@ -28,12 +28,6 @@ namespace CameraLensCalculator
         public const int MonitorViewHorizontalPixels = 1920;
         public const int MonitorViewVerticalPixels = 1080;
 
-        /// <summary>
-        /// These alias the constants above, so changing one changes both names.
-        /// </summary>
-        public const int MV_HORIZONTALPIXELS = MonitorViewHorizontalPixels;
-        public const int MV_VERTICALPIXELS = MonitorViewVerticalPixels;
-
 
         // Variable to track whether the object is being dragged or not
         private bool DragObject_IsDragging ;
@@ -196,8 +190,8 @@ namespace CameraLensCalculator
                 // One-to-one preview scales the camera resolution against a 1920 × 1080 monitor.
                 // With the 240 × 135 border the factor is 0.125 both ways, so a 1280 × 720 camera
                 // fills 160 × 90.
-                double pv_bkgrnd_width = bdrMonitorView.Width / MV_HORIZONTALPIXELS * calculator.SelectedCamera.Resolution.HorizontalPixels;
-                double pv_bkgrnd_height = bdrMonitorView.Height / MV_VERTICALPIXELS * calculator.SelectedCamera.Resolution.VerticalPixels;
+                double pv_bkgrnd_width = bdrMonitorView.Width / MonitorViewHorizontalPixels * calculator.SelectedCamera.Resolution.HorizontalPixels;
+                double pv_bkgrnd_height = bdrMonitorView.Height / MonitorViewVerticalPixels * calculator.SelectedCamera.Resolution.VerticalPixels;
 
                 rectBKShadeMV.Width = pv_bkgrnd_width;
                 rectBKShadeMV.Height = pv_bkgrnd_height;
