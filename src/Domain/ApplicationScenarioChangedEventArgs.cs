@@ -3,7 +3,7 @@ using System;
 namespace CameraLensCalculator.Domain
 {
 	/// <summary>
-	/// Carries the name of the newly chosen calculation mode to event handlers.
+	/// Carries the name of the newly chosen application scenario to event handlers.
 	/// </summary>
 	public class ApplicationScenarioChangedEventArgs : EventArgs
 	{

@@ -163,8 +163,7 @@ namespace CameraLensCalculator.Domain
                 else
                 {
                     // Horizontal side over the hypotenuse of the aspect; 4x3 gives 4 / 5 = 0.8.
-                    double result = HorizontalAspect / (Math.Sqrt(Math.Pow(HorizontalAspect, 2) + Math.Pow(VerticalAspect, 2)));
-                    return result;
+                    return HorizontalAspect / (Math.Sqrt(Math.Pow(HorizontalAspect, 2) + Math.Pow(VerticalAspect, 2)));
                 }
             }
         }
