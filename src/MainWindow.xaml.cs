@@ -1123,13 +1123,13 @@ namespace CameraLensCalculator
         private void SetCookie()
         {
             //Set FOV-Monitor VIew
-            string strFOVMonitorViewCookie1 = "CookieFOVMonitorViewLeft=" + drgFOVMonitorViewContainer.GetValue(Canvas.LeftProperty) + ";"
+            string strFOVMonitorViewCookie = "CookieFOVMonitorViewLeft=" + drgFOVMonitorViewContainer.GetValue(Canvas.LeftProperty) + ";"
             + "CookieFOVMonitorViewTop=" + drgFOVMonitorViewContainer.GetValue(Canvas.TopProperty);
 
-            string strFOVMonitorViewCookie2 = ";CookieFOVCameraModelLeft=" + drgFOVCameraModelContainer.GetValue(Canvas.LeftProperty) + ";"
+            string strFOVCameraModelCookie = ";CookieFOVCameraModelLeft=" + drgFOVCameraModelContainer.GetValue(Canvas.LeftProperty) + ";"
             + "CookieFOVCameraModelTop=" + drgFOVCameraModelContainer.GetValue(Canvas.TopProperty);
 
-            string strAllCookies = strFOVMonitorViewCookie1 + strFOVMonitorViewCookie2;
+            string strAllCookies = strFOVMonitorViewCookie + strFOVCameraModelCookie;
 
             try
             {
@@ -1164,7 +1164,7 @@ namespace CameraLensCalculator
                 foreach (String key_value_pair in key_value_pairs)
                 {
                     String[] KeyValArray = key_value_pair.Split('=');
-                    if (KeyValArray.Length == 2 && KeyValArray[0].ToString().Trim() == key)
+                    if (KeyValArray.Length == 2 && KeyValArray[0].Trim() == key)
                     {
                         cookieValue = KeyValArray[1];
                         break;
