@@ -991,8 +991,8 @@ namespace CameraLensCalculator
                     FixedPage page = new FixedPage();
 
                     StackPanel tempStkPnlForPage = new StackPanel();
-                    tempStkPnlForPage.MaxHeight = 1056;
-                    tempStkPnlForPage.MaxWidth = 816;
+                    tempStkPnlForPage.MaxHeight = pageSize.Height;
+                    tempStkPnlForPage.MaxWidth = pageSize.Width;
 
                     //1st child of the page
                     if (printPnlContent[pageCount] != null)
@@ -1002,7 +1002,7 @@ namespace CameraLensCalculator
 
                     // The panel is measured with the printer's imageable width but the fixed page
                     // height.
-                    Size pageSizeInside = new Size(capabilities.PageImageableArea.ExtentWidth, 1056);
+                    Size pageSizeInside = new Size(capabilities.PageImageableArea.ExtentWidth, pageSize.Height);
                     tempStkPnlForPage.Measure(pageSizeInside);
                     tempStkPnlForPage.Arrange(new Rect(new Point(capabilities.PageImageableArea.OriginWidth, capabilities.PageImageableArea.OriginHeight), pageSizeInside));
 
