@@ -293,9 +293,9 @@ namespace CameraLensCalculator
                 // 1200-pixel-wide bitmap gives 30 × 1200 / 300 = 120. A negative origin is pinned
                 // to 0.
                 int pixleLeft = (calculator.ClippingRect.Rect.X < 0) ? 0 : (Convert.ToInt32(calculator.ClippingRect.Rect.X))
-                    * calculator.CurrentScenarioImage.PixelWidth / 300;
+                    * calculator.CurrentScenarioImage.PixelWidth / CameraCalculator.SceneWidth;
                 int pixleTop = (calculator.ClippingRect.Rect.Y < 0) ? 0 : (Convert.ToInt32(calculator.ClippingRect.Rect.Y))
-                    * calculator.CurrentScenarioImage.PixelHeight / 200;
+                    * calculator.CurrentScenarioImage.PixelHeight / CameraCalculator.SceneHeight;
 
                 int pixleWidth = Convert.ToInt32(calculator.ClippingRect.Rect.Width);
                 int pixleHeight = Convert.ToInt32(calculator.ClippingRect.Rect.Height);
@@ -308,8 +308,8 @@ namespace CameraLensCalculator
                 // The multiply comes before the divide here too, so the scale does not truncate:
                 // a 1000-pixel bitmap gives 150 × 1000 / 300 = 500, and a bitmap narrower than 300
                 // pixels still gives a width.
-                int width = pixleWidth * calculator.CurrentScenarioImage.PixelWidth / 300;
-                int height = pixleHeight * calculator.CurrentScenarioImage.PixelHeight / 200;
+                int width = pixleWidth * calculator.CurrentScenarioImage.PixelWidth / CameraCalculator.SceneWidth;
+                int height = pixleHeight * calculator.CurrentScenarioImage.PixelHeight / CameraCalculator.SceneHeight;
 
                 CroppedBitmap newCroppedBitmap = new CroppedBitmap(calculator.CurrentScenarioImage,
                                                     new Int32Rect(pixleLeft, pixleTop, width, height));

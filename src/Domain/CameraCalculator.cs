@@ -45,8 +45,8 @@ namespace CameraLensCalculator.Domain
         /// <summary>
         /// The scenario picture's size in the window, the units of the clipping rectangle.
         /// </summary>
-        public const double SceneWidth = 300;
-        public const double SceneHeight = 200;
+        public const int SceneWidth = 300;
+        public const int SceneHeight = 200;
 
         private IImage image;
         private IVAObject ivaObject;
