@@ -274,9 +274,6 @@ namespace CameraLensCalculator
                     rectBKShadeMV.Width = pv_bkgrnd_width;
                     rectBKShadeMV.Height = pv_bkgrnd_height;
 
-                    imgMonitorView.Width = pv_bkgrnd_width;
-                    imgMonitorView.Height = pv_bkgrnd_height;
-
                     if ((calculator.ClippingRect.Rect.X < 0) || calculator.ClippingRect.Rect.Width > imgFieldOfView.Width)
                     {
                         imgMonitorView.Width = pv_bkgrnd_width * (imgFieldOfView.Width / calculator.ClippingRect.Rect.Width);
