@@ -109,8 +109,6 @@ namespace CameraLensCalculator
 
             calculator.UnitSystem = "Metrics";
 
-            InitializeComponent();
-
             calculator.CurrentScenarioImage = GetScenarioImage(calculator.SelectedApplicationScenario);
             calculator.CurrentCameraModelImage = GetCameraModelImage(calculator.SelectedCamera.ImageFile);
             calculator.Recalculate();
